@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine's physics, plain: every collider is an axis-aligned box of its size
-// around its object; Raycast finds the nearest solid box a ray enters; CharacterController.Move stops on
-// top of a box below; an overlap that starts with a trigger box calls OnTriggerEnter on both objects.
+// around its object; Raycast finds the nearest solid box a ray enters; CharacterController.Move stops
+// on top of a box below its middle, lifting it out of one it sank into; an overlap that starts with a
+// trigger box calls OnTriggerEnter on both objects.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -31,12 +32,12 @@ namespace UnityEngine
 			if (!enabled)
 				return;
 			Vector3 p = transform.position + motion;
-			float bottom = min.y;
+			float middle = transform.position.y + center.y;
 			isGrounded = false;
 			if (motion.y <= 0)
 				foreach (var c in Physics.Colliders ())
 					if (!c.isTrigger && c.gameObject != gameObject && Overlaps (c, new Vector3 (p.x, c.transform.position.y + c.center.y - center.y, p.z))
-						&& bottom >= c.max.y - 0.01f && p.y + center.y - size.y / 2 <= c.max.y + 0.001f) {
+						&& middle >= c.max.y - 0.01f && p.y + center.y - size.y / 2 <= c.max.y + 0.001f) {
 						p.y = c.max.y + size.y / 2 - center.y;
 						isGrounded = true;
 					}
