@@ -155,7 +155,7 @@ public static class Sahneler
 		var list = Obj<loadWorld> ("Worlds");
 		list.prefab = Host.Prefab (() => Obj<RectTransform> ("Slot").gameObject);
 		list.warning = Obj ("WarningPanel", active: false);
-		list.addnewSlot = Obj ("AddNew");
+		list.addnewSlot = Obj ("AddNew", active: false);
 		list.yes = Obj<Button> ("Yes");
 		list.no = Obj<Button> ("No");
 	}
