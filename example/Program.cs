@@ -13,7 +13,8 @@ while (!Host.quit && (line = Console.ReadLine ()) != null) {
 	string[] words = line.Trim ().Split (' ', StringSplitOptions.RemoveEmptyEntries);
 	if (words.Length == 0)
 		continue;
-	string target = words.Length > 1 ? words [1] : null, rest = line.Trim ().Split (' ', 3).Length > 2 ? line.Trim ().Split (' ', 3) [2] : "";
+	string[] three = line.Trim ().Split (' ', 3);
+	string target = words.Length > 1 ? words [1] : null, rest = three.Length > 2 ? three [2] : "";
 	switch (words [0]) {
 	case "wait":
 		Host.Run (float.Parse (target, CultureInfo.InvariantCulture));

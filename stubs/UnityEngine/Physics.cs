@@ -10,15 +10,15 @@ namespace UnityEngine
 {
 	public class Collider : Behaviour
 	{
-		public Vector3 size = new Vector3 (1, 1, 1), center;
+		public Vector3 size = new Vector3 (1, 1, 1);
 		public bool isTrigger;
 
-		internal Vector3 min => transform.position + center - size / 2;
-		internal Vector3 max => transform.position + center + size / 2;
+		internal Vector3 min => transform.position - size / 2;
+		internal Vector3 max => transform.position + size / 2;
 
 		internal bool Overlaps (Collider other, Vector3 at)
 		{
-			Vector3 d = at + center - other.transform.position - other.center, reach = (size + other.size) / 2;
+			Vector3 d = at - other.transform.position, reach = (size + other.size) / 2;
 			return Math.Abs (d.x) < reach.x && Math.Abs (d.y) < reach.y && Math.Abs (d.z) < reach.z;
 		}
 	}
@@ -32,13 +32,13 @@ namespace UnityEngine
 			if (!enabled)
 				return;
 			Vector3 p = transform.position + motion;
-			float middle = transform.position.y + center.y;
+			float middle = transform.position.y;
 			isGrounded = false;
 			if (motion.y <= 0)
 				foreach (var c in Physics.Colliders ())
-					if (!c.isTrigger && c.gameObject != gameObject && Overlaps (c, new Vector3 (p.x, c.transform.position.y + c.center.y - center.y, p.z))
-						&& middle >= c.max.y - 0.01f && p.y + center.y - size.y / 2 <= c.max.y + 0.001f) {
-						p.y = c.max.y + size.y / 2 - center.y;
+					if (!c.isTrigger && c.gameObject != gameObject && Overlaps (c, new Vector3 (p.x, c.transform.position.y, p.z))
+						&& middle >= c.max.y - 0.01f && p.y - size.y / 2 <= c.max.y + 0.001f) {
+						p.y = c.max.y + size.y / 2;
 						isGrounded = true;
 					}
 			transform.position = p;
