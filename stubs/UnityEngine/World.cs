@@ -98,10 +98,13 @@ namespace UnityEngine
 				Type p = ps [0].ParameterType;
 				return m.Invoke (c, new [] { arg is IConvertible && !p.IsInstanceOfType (arg) ? Convert.ChangeType (arg, p, CultureInfo.InvariantCulture) : arg });
 			} catch (Exception e) {
-				Debug.Log ((e.InnerException ?? e).GetType ().Name + ": " + (e.InnerException ?? e).Message);
+				Report (e.InnerException ?? e);
 				return null;
 			}
 		}
+
+		// A script's exception is logged and the game goes on, as in the engine.
+		internal static void Report (Exception e) => Debug.Log (e.GetType ().Name + ": " + e.Message);
 
 		static bool Live (Component c) => !c.destroyed && (!(c is Behaviour b) || b.enabled) && c.gameObject.activeInHierarchy;
 
@@ -136,7 +139,7 @@ namespace UnityEngine
 				if (routine == null || !routine.MoveNext ())
 					return;
 			} catch (Exception e) {
-				Debug.Log (e.GetType ().Name + ": " + e.Message);
+				Report (e);
 				return;
 			}
 			float wait = routine.Current is WaitForSeconds w ? w.seconds : 0;
@@ -156,18 +159,21 @@ namespace UnityEngine
 			}
 			Time.deltaTime = 1 / 60f;
 			Pass ("Update");
-			var due = invokes.FindAll (i => i.at <= Time.time);
-			invokes.RemoveAll (i => i.at <= Time.time);
-			foreach (var i in due)
+			foreach (var i in TakeDue (invokes, i => i.at))
 				if (i.target)
 					Call (i.target, i.method, null);
-			var resumed = routines.FindAll (r => r.at <= Time.time);
-			routines.RemoveAll (r => r.at <= Time.time);
-			foreach (var r in resumed)
+			foreach (var r in TakeDue (routines, r => r.at))
 				if (r.owner)
 					Resume (r.owner, r.routine);
 			Pass ("LateUpdate");
 			EndFrame ();
+		}
+
+		static List<T> TakeDue<T> (List<T> waiting, Func<T, float> at)
+		{
+			var due = waiting.FindAll (w => at (w) <= Time.time);
+			waiting.RemoveAll (w => at (w) <= Time.time);
+			return due;
 		}
 
 		internal static void EndFrame ()
@@ -182,9 +188,10 @@ namespace UnityEngine
 				}
 			doomed.Clear ();
 			objects.RemoveAll (g => g.destroyed);
-			if (pendingLevel >= 0 && pendingLevel < SceneManager.scenes.Count)
-				Load (pendingLevel);
+			int level = pendingLevel;
 			pendingLevel = -1;
+			if (level >= 0 && level < SceneManager.scenes.Count)
+				Load (level);
 		}
 
 		static void Kill (GameObject go)
@@ -200,7 +207,6 @@ namespace UnityEngine
 		{
 			objects.FindAll (g => g.transform.parent == null && !g.persistent).ForEach (Kill);
 			objects.RemoveAll (g => g.destroyed);
-			pendingLevel = -1;
 			Application.loadedLevel = level;
 			building = true;
 			try {
@@ -283,7 +289,7 @@ namespace UnityEngine
 			try {
 				act (go);
 			} catch (Exception e) {
-				Debug.Log (e.GetType ().Name + ": " + e.Message);
+				World.Report (e);
 			}
 		}
 
