@@ -124,7 +124,8 @@ public class MouseLook : MonoBehaviour
 
 		PlayerPrefs.SetString ("WorldName", motor.GetComponent<Engine> ().lWorldName);
 
-		StartCoroutine("Cikma");
+		Engine.SaveWorld ();
+		Engine.SaveWorldInstant ();
 
 	
 	}

@@ -177,8 +177,10 @@ public class Isler : Oyun
 		Host.Send ("Camera", "SaveValues");
 		Assert.Equal ((25f, Player.transform.position.x), (PlayerPrefs.GetFloat ("X"), PlayerPrefs.GetFloat ("PX")));
 		Life.tecrübe = 40;
+		Directory.Delete (data + "/Worlds", true);
 		Host.Send ("Camera", "Exit");
 		Assert.True (Host.quit);
+		Assert.True (Directory.Exists (data + "/Worlds/World"));
 		Assert.Equal ("World", PlayerPrefs.GetString ("WorldName"));
 		Assert.Equal (40, PlayerPrefs.GetInt ("Tecrübe"));
 		Assert.Equal (Player.transform.position.y + 0.85f, PlayerPrefs.GetFloat ("PY"), 2);
