@@ -153,7 +153,12 @@ public static class Sahneler
 	static void Dunyalar ()
 	{
 		var list = Obj<loadWorld> ("Worlds");
-		list.prefab = Host.Prefab (() => Obj<RectTransform> ("Slot").gameObject);
+		list.prefab = Host.Prefab (() => {
+			var slot = Obj<Button> ("Slot").gameObject;
+			slot.AddComponent<RectTransform> ();
+			Obj<Button> ("Delete", slot);
+			return slot;
+		});
 		list.warning = Obj ("WarningPanel", active: false);
 		list.addnewSlot = Obj ("AddNew", active: false);
 		list.yes = Obj<Button> ("Yes");

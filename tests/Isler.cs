@@ -55,22 +55,36 @@ public class Isler : Oyun
 	}
 
 	[Fact]
-	public void SavedWorldsListsSlotsAndYesDeletesTheWorldWithItsKeys ()
+	public void SavedWorldsListsSlotsAndYesDeletesTheChosenWorldWithItsKeys ()
 	{
 		string[] keys = { "posX", "posY", "posZ", "rotX", "rotY", "rotZ" };
 		Directory.CreateDirectory (data + "/Worlds/Ada");
-		foreach (var key in keys)
-			PlayerPrefs.SetFloat ("Ada" + key, 1);
+		Directory.CreateDirectory (data + "/Worlds/Kale");
 		PlayerPrefs.SetFloat ("PX", 7);
 		Host.Load (2);
+		Host.Run (0.1f);
+		Assert.Equal (2, Application.loadedLevel);
+		Assert.False (Host.Find ("AddNew").activeSelf);
+		Transform list = Host.Find ("Worlds").transform;
+		string first = list.GetChild (0).name, last = list.GetChild (1).name;
+		foreach (var key in keys)
+			PlayerPrefs.SetFloat (first + key, 1);
+		Host.Click (first + "/Delete");
+		Assert.True (Host.Find ("WarningPanel").activeSelf);
 		Host.Click ("No");
 		Assert.False (Host.Find ("WarningPanel").activeSelf);
-		Assert.False (Host.Find ("AddNew").activeSelf);
-		Assert.Equal ("Worlds", Host.Find ("Ada").transform.parent.name);
+		Host.Click (first + "/Delete");
 		Host.Click ("Yes");
-		Assert.False (Directory.Exists (data + "/Worlds/Ada"));
-		Assert.All (keys, key => Assert.Equal (-1, PlayerPrefs.GetFloat ("Ada" + key, -1)));
+		Host.Run (0.1f);
+		Assert.False (Directory.Exists (data + "/Worlds/" + first));
+		Assert.Null (Host.Find (first));
+		Assert.True (Directory.Exists (data + "/Worlds/" + last));
+		Assert.DoesNotContain ("hata", log.ToString ());
+		Assert.All (keys, key => Assert.Equal (-1, PlayerPrefs.GetFloat (first + key, -1)));
 		Assert.Equal (7, PlayerPrefs.GetFloat ("PX"));
+		Host.Click (last);
+		Host.Run (0.1f);
+		Assert.Equal (1, Application.loadedLevel);
 	}
 
 	[Fact]

@@ -1,4 +1,3 @@
-using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -11,7 +10,6 @@ public class Kurallar : Oyun
 	[Fact]
 	public void SavedWorldsWithNoWorldShowsOnlyTheAddNewSlot ()
 	{
-		Directory.CreateDirectory (data + "/Worlds");
 		Host.Load (2);
 		Host.Run (0.1f);
 		Assert.True (Host.Find ("AddNew").activeSelf);

@@ -20,9 +20,10 @@ namespace Uniblocks
 
 		void Start () {
 
-				// GetDirectories below throws if this folder does not exist.
+				// The folder is made on the first run, before any world is saved.
 				yol = Application.persistentDataPath+"/Worlds/";				
 				today = DateTime.Now;
+				Directory.CreateDirectory (yol);
 
 
 
@@ -60,12 +61,15 @@ namespace Uniblocks
 				long size = Directory.GetFiles(dirPath, "*", SearchOption.AllDirectories).Sum(t => (new FileInfo(t).Length));
 				long result= size/1024;
 
+				// A slot's Delete button asks to confirm, and Yes then deletes that slot's world.
+				createdContainerSlot.transform.GetChild (0).GetComponent<Button> ().onClick.AddListener (delegate(){
 				warning.SetActive (true);
 				
 
-					// tmp is a single field, so every delete listener removes whichever slot was
-					// created last.
 					tmp=createdContainerSlot.gameObject;
+				});
+				// Yes and No are the same buttons for every slot, so their listeners are added once.
+				if (i == 0) {
 				no.onClick.AddListener (delegate(){
 					warning.SetActive (false);
 					
@@ -73,10 +77,10 @@ namespace Uniblocks
 				// Yes deletes the world folder and the six position and rotation keys saved under
 				// the world's name.
 				yes.onClick.AddListener(delegate(){
-					Destroy (tmp.gameObject);
 					warning.SetActive (false);
 					try{
 						System.IO.Directory.Delete(Application.persistentDataPath+"/Worlds/"+tmp.name,true);
+						Destroy (tmp.gameObject);
 						PlayerPrefs.DeleteKey(tmp.name+"posX");
 						PlayerPrefs.DeleteKey(tmp.name+"posZ");
 						PlayerPrefs.DeleteKey(tmp.name+"posY");
@@ -87,11 +91,15 @@ namespace Uniblocks
 						Debug.Log("hata"+err.ToString());
 					}
 				});
+				}
 
 
 					warning.SetActive (false);
 
+					// Choosing a slot opens the game.
+					createdContainerSlot.GetComponent<Button> ().onClick.AddListener (delegate(){
 					Application.LoadLevel (1);
+					});
 					i++;
 		}
 		}

@@ -271,9 +271,15 @@ namespace UnityEngine
 			}
 		}
 
-		// An active object of that name first, else an inactive one.
-		public static GameObject Find (string name) =>
-			World.objects.Find (g => g.name == name && g.activeInHierarchy) ?? World.objects.Find (g => g.name == name);
+		// An active object of that name first, else an inactive one; "Parent/Child" is the child of
+		// that name under an object of the parent's name.
+		public static GameObject Find (string name)
+		{
+			int slash = name.IndexOf ('/');
+			if (slash > 0)
+				return World.objects.Find (g => g.name == name.Substring (slash + 1) && g.transform.parent?.gameObject.name == name.Remove (slash));
+			return World.objects.Find (g => g.name == name && g.activeInHierarchy) ?? World.objects.Find (g => g.name == name);
+		}
 
 		public static IEnumerable<T> Each<T> () where T : Component => World.Each<T> ();
 
