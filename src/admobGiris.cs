@@ -17,6 +17,7 @@ public class admobGiris : MonoBehaviour {
 		if (Application.loadedLevel == 0) {
 			AdMob.createBanner ("YOUR_ADMOB_BANNER_ID"
 				, "YOUR_ADMOB_BANNER_ID",AdMobBanner.SmartBanner,AdMobLocation.BottomCenter);
+			sorgu=true;
 			StartCoroutine (ReklamGetir ());
 		} 
 		if (Application.loadedLevel == 1) {
@@ -27,14 +28,15 @@ public class admobGiris : MonoBehaviour {
 	}//Start
 
 	/// <summary>
-	/// Polls once a second until the interstitial is ready, then shows it and lets Update start
-	/// counting again.
+	/// Polls once a second until the interstitial is ready, then shows it; after 30 seconds with no
+	/// ad it gives up. Either way Update starts counting again.
 	/// </summary>
 	IEnumerator ReklamGetir(){
 		bool wait = true;
+		int deneme = 0;
 
 		AdMob.requestInterstital("YOUR_ADMOB_INTERSTITIAL_ID", "YOUR_ADMOB_INTERSTITIAL_ID");
-		while (wait) {
+		while (wait && deneme++ < 30) {
 			wait = !AdMob.isInterstitalReady ();
 			yield return new WaitForSeconds(1);
 		}

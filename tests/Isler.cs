@@ -1,5 +1,6 @@
 using System.IO;
 using System.Text.RegularExpressions;
+using Prime31;
 using Uniblocks;
 using UnityEngine;
 using UnityEngine.UI;
@@ -96,6 +97,12 @@ public class Isler : Oyun
 		Assert.Contains ("interstitial shown", log.ToString ());
 		Host.Run (183);
 		Assert.Equal (2, Regex.Matches (log.ToString (), "interstitial shown").Count);
+		AdMob.fill = false;
+		Host.Load (0);
+		Host.Run (31);
+		AdMob.fill = true;
+		Host.Run (182);
+		Assert.Equal (3, Regex.Matches (log.ToString (), "interstitial shown").Count);
 		Host.Load (1);
 		Host.Run (0.1f);
 		Assert.Contains ("banner removed", log.ToString ());
