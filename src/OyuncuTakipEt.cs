@@ -23,10 +23,10 @@ public class OyuncuTakipEt : MonoBehaviour
         Vector3 fwd = transform.TransformDirection(Vector3.forward);
         RaycastHit hit;
         // An obstacle within 3 units ahead lifts the creature 1 unit, which lets it step up over
-        // blocks.
+        // blocks. The player it chases is no obstacle.
         if (Physics.Raycast(transform.position, fwd, out hit, 3f))
         {
-            if (hit.transform.GetComponent<Collider>() != null)
+            if (hit.transform.GetComponent<Collider>() != null && hit.transform.tag != "Player")
             {
                 Vector3 vecloamk = new Vector3(transform.position.x, transform.position.y + 1f, transform.position.z);
                 transform.position = vecloamk;

@@ -234,8 +234,8 @@ public class PlayerSystem : MonoBehaviour
             etSayisiButton.transform.GetChild(0).GetComponent<Text>().text = etsayisi.ToString();
 
         }
-        // Keeps the level's interval so the starving countdown can reset to it. It is not updated
-        // when the level changes later.
+        // Keeps the level's interval so the starving countdown can reset to it. A level-up sets it
+        // again.
         gecicicandusursure = candusursure;
     }
 
@@ -246,7 +246,7 @@ public class PlayerSystem : MonoBehaviour
 
     public void SusuzlukGider(int susuzluk)
     {
-        susuzluk -= aclik;
+        this.susuzluk -= susuzluk;
     }
     public void AclikGider(int ac)
     {
@@ -328,6 +328,7 @@ public class PlayerSystem : MonoBehaviour
             seviye += 1;
             tecrübe = 0;
             SeviyeSistemi();
+            gecicicandusursure = candusursure;
             levelupText.gameObject.SetActive(true);
             Invoke("LevelKapat", 2f);
 

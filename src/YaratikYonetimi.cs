@@ -118,7 +118,7 @@ public class YaratikYonetimi : MonoBehaviour {
 			if (kontrol.isGrounded) {
 				v = transform.TransformDirection (v);//+z hareketlendiriyoruz
 				v *= 1f;//hızlandırmak için
-				transform.LookAt (v);
+				transform.LookAt (transform.position + v);
 			}
 			// Pushes down every step so the CharacterController stays grounded; without it
 			// isGrounded would not settle.
@@ -191,10 +191,12 @@ public class YaratikYonetimi : MonoBehaviour {
 
 		} else {
 			// Drop, destroy and experience all run in this one step; Destroy only takes effect at
-			// the end of the frame, so the award of 100 experience still runs.
+			// the end of the frame, so the award of 100 experience still runs, and the script is
+			// disabled so that a later physics step of the same frame does not run them again.
 			if (can<=0) {
 				ItemDusur ();
 				Destroy (gameObject);
+				enabled = false;
 				player.GetComponent<PlayerSystem> ().TecrübeKazan (100);
 			}
 		}
