@@ -124,8 +124,7 @@ public class MouseLook : MonoBehaviour
 
 		PlayerPrefs.SetString ("WorldName", motor.GetComponent<Engine> ().lWorldName);
 
-		Engine.SaveWorld ();
-		Engine.SaveWorldInstant ();
+		StartCoroutine("Cikma");
 
 	
 	}
@@ -138,12 +137,13 @@ public class MouseLook : MonoBehaviour
 		Invoke ("ClearText",.1f);
 	}
 
+	// Saves before its first yield, so the save runs at once, while the application quits.
 	public IEnumerator Cikma(){
-		yield return new WaitForSeconds (2);
-
-
 		Engine.SaveWorld ();
 		Engine.SaveWorldInstant ();
+
+
+		yield return new WaitForSeconds (2);
 
 	}
 
