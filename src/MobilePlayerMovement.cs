@@ -117,15 +117,15 @@ public class MobilePlayerMovement : MonoBehaviour {
     {
         for (int i = 0; i < dogmasayi; i++)
         {
-            var kuzuclone = (GameObject)Instantiate(kuzu, new Vector3(transform.position.x + Random.Range(-100, 50), transform.position.y + 10, transform.position.z + Random.Range(-100, 30)), Quaternion.identity);
-            var kurtclone = (GameObject)Instantiate(kurt, new Vector3(transform.position.x + Random.Range(-100, 50), transform.position.y + 10, transform.position.z + Random.Range(-100, 30)), Quaternion.identity);
-            var zombiclone = (GameObject)Instantiate(zombi, new Vector3(transform.position.x + Random.Range(-100, 50), transform.position.y + 10, transform.position.z + Random.Range(-100, 30)), Quaternion.identity);
-            var inekclone = (GameObject)Instantiate(inek, new Vector3(transform.position.x + Random.Range(-100, 50), transform.position.y + 10, transform.position.z + Random.Range(-100, 30)), Quaternion.identity);
-            var örümcekclone = (GameObject)Instantiate(örümcek, new Vector3(transform.position.x + Random.Range(-100, 50), transform.position.y + 10, transform.position.z + Random.Range(-100, 30)), Quaternion.identity);
-            var domuzclone = (GameObject)Instantiate(domuz, new Vector3(transform.position.x + Random.Range(-100, 60), transform.position.y + 10, transform.position.z + Random.Range(-100, 30)), Quaternion.identity);
-            var keciclone = (GameObject)Instantiate(keci, new Vector3(transform.position.x + Random.Range(-100, 30), transform.position.y + 10, transform.position.z + Random.Range(-100, 30)), Quaternion.identity);
-            var tavukclone = (GameObject)Instantiate(tavuk, new Vector3(transform.position.x + Random.Range(-100, 60), transform.position.y + 10, transform.position.z + Random.Range(-100, 30)), Quaternion.identity);
-            var iskeletclone = (GameObject)Instantiate(iskelet, new Vector3(transform.position.x + Random.Range(-100, 60), transform.position.y + 10, transform.position.z + Random.Range(-100, 30)), Quaternion.identity);
+            var kuzuclone = Instantiate(kuzu, new Vector3(transform.position.x + Random.Range(-100, 50), transform.position.y + 10, transform.position.z + Random.Range(-100, 30)), Quaternion.identity);
+            var kurtclone = Instantiate(kurt, new Vector3(transform.position.x + Random.Range(-100, 50), transform.position.y + 10, transform.position.z + Random.Range(-100, 30)), Quaternion.identity);
+            var zombiclone = Instantiate(zombi, new Vector3(transform.position.x + Random.Range(-100, 50), transform.position.y + 10, transform.position.z + Random.Range(-100, 30)), Quaternion.identity);
+            var inekclone = Instantiate(inek, new Vector3(transform.position.x + Random.Range(-100, 50), transform.position.y + 10, transform.position.z + Random.Range(-100, 30)), Quaternion.identity);
+            var örümcekclone = Instantiate(örümcek, new Vector3(transform.position.x + Random.Range(-100, 50), transform.position.y + 10, transform.position.z + Random.Range(-100, 30)), Quaternion.identity);
+            var domuzclone = Instantiate(domuz, new Vector3(transform.position.x + Random.Range(-100, 60), transform.position.y + 10, transform.position.z + Random.Range(-100, 30)), Quaternion.identity);
+            var keciclone = Instantiate(keci, new Vector3(transform.position.x + Random.Range(-100, 30), transform.position.y + 10, transform.position.z + Random.Range(-100, 30)), Quaternion.identity);
+            var tavukclone = Instantiate(tavuk, new Vector3(transform.position.x + Random.Range(-100, 60), transform.position.y + 10, transform.position.z + Random.Range(-100, 30)), Quaternion.identity);
+            var iskeletclone = Instantiate(iskelet, new Vector3(transform.position.x + Random.Range(-100, 60), transform.position.y + 10, transform.position.z + Random.Range(-100, 30)), Quaternion.identity);
             kuzuclone.transform.localEulerAngles = new Vector3(0, 90, 0);
             kurtclone.transform.localEulerAngles = new Vector3(0, 45, 0);
             zombiclone.transform.localEulerAngles = new Vector3(0, 180, 0);

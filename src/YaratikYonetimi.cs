@@ -71,7 +71,7 @@ public class YaratikYonetimi : MonoBehaviour {
 	public void ItemDusur()
 	{
 		if (itemdüsür) {
-			GameObject d = (GameObject)Instantiate (düsürülecekitem, new Vector3 (transform.position.x, transform.position.y + .5f, transform.position.z), Quaternion.identity);
+			GameObject d = Instantiate (düsürülecekitem, new Vector3 (transform.position.x, transform.position.y + .5f, transform.position.z), Quaternion.identity);
 			d.GetComponent<ItemYonetimi> ().itemt = ItemYonetimi.itemtip.yiyecek;
 		}
 	}

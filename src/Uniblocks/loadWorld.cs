@@ -52,7 +52,7 @@ namespace Uniblocks
 				TimeSpan timesinceProjCr = today.Subtract(creationDate);
 				double projAge=timesinceProjCr.TotalDays;
 				Debug.Log(dirPath);
-				GameObject createdContainerSlot = Instantiate (prefab, this.transform.position, Quaternion.identity) as GameObject;
+				GameObject createdContainerSlot = Instantiate (prefab, this.transform.position, Quaternion.identity);
 				createdContainerSlot.name = worldname;
 				createdContainerSlot.transform.parent = gameObject.transform;
 				createdContainerSlot.GetComponent<RectTransform>().localScale= new Vector3(1,1,1);

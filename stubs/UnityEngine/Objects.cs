@@ -28,12 +28,12 @@ namespace UnityEngine
 
 		public static T Instantiate<T> (T original) where T : Object => (T)(Object)World.Clone ((GameObject)(Object)original);
 
-		public static Object Instantiate (Object original, Vector3 position, Quaternion rotation)
+		public static T Instantiate<T> (T original, Vector3 position, Quaternion rotation) where T : Object
 		{
-			GameObject copy = World.Clone ((GameObject)original);
+			GameObject copy = World.Clone ((GameObject)(Object)original);
 			copy.transform.position = position;
 			copy.transform.rotation = rotation;
-			return copy;
+			return (T)(Object)copy;
 		}
 	}
 
