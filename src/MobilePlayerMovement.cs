@@ -236,9 +236,7 @@ public class MobilePlayerMovement : MonoBehaviour {
             h = CFInput.GetAxis("Horizontal");
             v = CFInput.GetAxis("Vertical");
 
-            // Both speed factors scale by deltaTime. The motor vector is computed but never used.
             vel = new Vector3(h, 0, v) * Time.deltaTime* harekethiz;
-            Vector3 motor = vel * Time.deltaTime * 5f;
 
             // Apply the direction of the CharacterController relative to Main Camera
             transform.rotation = Quaternion.Euler(0, Camera.main.transform.eulerAngles.y, 0);
@@ -282,7 +280,6 @@ public class MobilePlayerMovement : MonoBehaviour {
             v = CFInput.GetAxis("Vertical");
 
             vel = new Vector3(h, 0, v) * Time.deltaTime * 6;
-            Vector3 motor = vel * Time.deltaTime * 2f;
 
             // Apply the direction of the CharacterController relative to Main Camera
             transform.rotation = Quaternion.Euler(0, Camera.main.transform.eulerAngles.y, 0);

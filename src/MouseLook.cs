@@ -44,8 +44,7 @@ public class MouseLook : MonoBehaviour
 		sensitivityX = usersensx.value;
 		sensitivityY = sensitivityX;
 
-		int vs = (int)(usersensx.value);
-		xdeger.text = vs.ToString ();
+		xdeger.text = ((int)usersensx.value).ToString ();
 
 		// The camera follows the player at eye height, 0.85 units above its pivot.
 		transform.position = new Vector3 (pl.transform.position.x, pl.transform.position.y + .85f, pl.transform.position.z);

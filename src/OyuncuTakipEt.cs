@@ -28,8 +28,7 @@ public class OyuncuTakipEt : MonoBehaviour
         {
             if (hit.transform.GetComponent<Collider>() != null && hit.transform.tag != "Player")
             {
-                Vector3 vecloamk = new Vector3(transform.position.x, transform.position.y + 1f, transform.position.z);
-                transform.position = vecloamk;
+                transform.position = new Vector3(transform.position.x, transform.position.y + 1f, transform.position.z);
             }
 
 

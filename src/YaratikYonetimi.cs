@@ -112,7 +112,6 @@ public class YaratikYonetimi : MonoBehaviour {
 	/// </summary>
 	public void Hareket(){
 		Vector3 v = new Vector3 (0, 0, kac);
-		Vector3 d = transform.forward;
 		kacissüresi -= Time.deltaTime;
 		if (kacissüresi > 0) {
 			if (kontrol.isGrounded) {
