@@ -39,7 +39,7 @@ public class InventorySystem : MonoBehaviour, IPointerDownHandler, IPointerUpHan
 			// Lerp with t = 1 returns the target, so the highlight snaps to this slot.
 			_selected.transform.position = Vector3.Lerp (_selected.transform.position, transform.position, 1f);
 			index = int.Parse (gameObject.name);
-			ExampleInventory.HeldBlock = (ushort)(index);
+			ExampleInventory.HeldBlock = (ushort)index;
 		}
 
 		else if (int.Parse (gameObject.name) == 27) {

@@ -24,7 +24,7 @@ public class MobilePlayerMovement : MonoBehaviour {
     public GameObject panel;
     public GameObject cam;
     public GameObject flypanel;
-    public UnityEngine.UI.Text savesucces;
+    public Text savesucces;
     public Button yukari;
     public Button asagi;
     public Vector3 ilkpos;

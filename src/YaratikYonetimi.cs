@@ -14,7 +14,7 @@ public class YaratikYonetimi : MonoBehaviour {
 	/// Set from the object's tag in Start; a tag other than "Saldirgan" or "Evcil" leaves the
 	/// inspector values unchanged.
 	/// </summary>
-	public YaratikYonetimi.YaratikTipi ytipi;
+	public YaratikTipi ytipi;
 	public GameObject düsürülecekitem;
 	public int can;
 	private Animator _anim;
@@ -215,7 +215,7 @@ public class YaratikYonetimi : MonoBehaviour {
 		}
 		// Keeps a moving creature upright; LookAt in Hareket can tilt it.
 		if (kac != 0) {
-			transform.localEulerAngles = new Vector3(0,0,0);
+			transform.localEulerAngles = Vector3.zero;
 		}
 
 	}//FIN UPDATE

@@ -27,7 +27,7 @@ namespace Uniblocks
 
 
 
-			string[] bHepsi = System.IO.Directory.GetDirectories(yol);
+			string[] bHepsi = Directory.GetDirectories(yol);
 			int i=0;
 
 				// With no saved worlds only the add-new slot is shown.
@@ -55,7 +55,7 @@ namespace Uniblocks
 				GameObject createdContainerSlot = Instantiate (prefab, this.transform.position, Quaternion.identity);
 				createdContainerSlot.name = worldname;
 				createdContainerSlot.transform.parent = gameObject.transform;
-				createdContainerSlot.GetComponent<RectTransform>().localScale= new Vector3(1,1,1);
+				createdContainerSlot.GetComponent<RectTransform>().localScale= Vector3.one;
 
 
 				long size = Directory.GetFiles(dirPath, "*", SearchOption.AllDirectories).Sum(t => (new FileInfo(t).Length));
@@ -66,7 +66,7 @@ namespace Uniblocks
 				warning.SetActive (true);
 				
 
-					tmp=createdContainerSlot.gameObject;
+					tmp=createdContainerSlot;
 				});
 				// Yes and No are the same buttons for every slot, so their listeners are added once.
 				if (i == 0) {
@@ -79,8 +79,8 @@ namespace Uniblocks
 				yes.onClick.AddListener(delegate(){
 					warning.SetActive (false);
 					try{
-						System.IO.Directory.Delete(Application.persistentDataPath+"/Worlds/"+tmp.name,true);
-						Destroy (tmp.gameObject);
+						Directory.Delete(yol+tmp.name,true);
+						Destroy (tmp);
 						PlayerPrefs.DeleteKey(tmp.name+"posX");
 						PlayerPrefs.DeleteKey(tmp.name+"posZ");
 						PlayerPrefs.DeleteKey(tmp.name+"posY");

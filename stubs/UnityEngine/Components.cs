@@ -56,7 +56,7 @@ namespace UnityEngine
 
 	public class RectTransform : Component
 	{
-		public Vector3 localScale = new Vector3 (1, 1, 1);
+		public Vector3 localScale = Vector3.one;
 	}
 }
 

@@ -14,6 +14,7 @@ namespace UnityEngine
 		}
 
 		public static Vector3 zero => new Vector3 (0, 0, 0);
+		public static Vector3 one => new Vector3 (1, 1, 1);
 		public static Vector3 down => new Vector3 (0, -1, 0);
 		public static Vector3 forward => new Vector3 (0, 0, 1);
 		public float this [int axis] => axis == 0 ? x : axis == 1 ? y : z;

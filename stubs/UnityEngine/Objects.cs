@@ -155,7 +155,7 @@ namespace UnityEngine
 		Quaternion localRot = Quaternion.identity;
 		Transform up;
 		readonly List<Transform> children = new List<Transform> ();
-		public Vector3 localScale = new Vector3 (1, 1, 1);
+		public Vector3 localScale = Vector3.one;
 
 		// Setting the parent keeps the world position and rotation.
 		public Transform parent {

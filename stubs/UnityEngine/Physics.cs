@@ -10,7 +10,7 @@ namespace UnityEngine
 {
 	public class Collider : Behaviour
 	{
-		public Vector3 size = new Vector3 (1, 1, 1);
+		public Vector3 size = Vector3.one;
 		public bool isTrigger;
 
 		internal Vector3 min => transform.position - size / 2;
