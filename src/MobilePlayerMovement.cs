@@ -142,12 +142,12 @@ public class MobilePlayerMovement : MonoBehaviour {
     }
     public void FixedUpdate()
     {
-        float yükseklik = Vector3.Distance(ilkpos, transform.position);
+        float mesafe = Vector3.Distance(ilkpos, transform.position);
         // Straight-line distance, so climbing or falling 300 units also triggers a new batch of 45
         // creatures.
-        if (yükseklik > 300)
+        if (mesafe > 300)
         {
-            yükseklik = 0;
+            mesafe = 0;
             ilkpos = transform.position;
             YaratikDogma(5);
         }
@@ -175,9 +175,9 @@ public class MobilePlayerMovement : MonoBehaviour {
     /// </summary>
     public void Basla()
     {
-        Vector3 fwd = transform.TransformDirection(Vector3.down);
+        Vector3 downward = transform.TransformDirection(Vector3.down);
         RaycastHit hit;
-        if (Physics.Raycast(transform.position, fwd, out hit))
+        if (Physics.Raycast(transform.position, downward, out hit))
         {
             if (hit.collider != null)
             {
@@ -195,9 +195,9 @@ public class MobilePlayerMovement : MonoBehaviour {
     /// </summary>
     public void LateUpdate()
     {
-        Vector3 fwd = transform.TransformDirection(Vector3.down);
+        Vector3 downward = transform.TransformDirection(Vector3.down);
         RaycastHit hit;
-        if (Physics.Raycast(transform.position, fwd, out hit))
+        if (Physics.Raycast(transform.position, downward, out hit))
         {
             if (hit.collider != null)
             {

@@ -46,11 +46,11 @@ namespace Uniblocks
 				String worldname = di.Name;
 				string dirPath=d;
 				
-				//proje olusturulma zamanı
+				//dünya olusturulma zamanı
 				DateTime creationDate=di.CreationTime;
-				// projAge and the size in KB are computed but not shown anywhere.
-				TimeSpan timesinceProjCr = today.Subtract(creationDate);
-				double projAge=timesinceProjCr.TotalDays;
+				// worldAge and sizeKB are computed but not shown anywhere.
+				TimeSpan timeSinceCreation = today.Subtract(creationDate);
+				double worldAge=timeSinceCreation.TotalDays;
 				Debug.Log(dirPath);
 				GameObject createdContainerSlot = Instantiate (prefab, this.transform.position, Quaternion.identity);
 				createdContainerSlot.name = worldname;
@@ -59,7 +59,7 @@ namespace Uniblocks
 
 
 				long size = Directory.GetFiles(dirPath, "*", SearchOption.AllDirectories).Sum(t => (new FileInfo(t).Length));
-				long result= size/1024;
+				long sizeKB= size/1024;
 
 				// A slot's Delete button asks to confirm, and Yes then deletes that slot's world.
 				createdContainerSlot.transform.GetChild (0).GetComponent<Button> ().onClick.AddListener (delegate(){
