@@ -276,8 +276,10 @@ namespace UnityEngine
 		public static GameObject Find (string name)
 		{
 			int slash = name.IndexOf ('/');
-			if (slash > 0)
-				return World.objects.Find (g => g.name == name.Substring (slash + 1) && g.transform.parent?.gameObject.name == name.Remove (slash));
+			if (slash > 0) {
+				string parent = name.Remove (slash), child = name.Substring (slash + 1);
+				return World.objects.Find (g => g.name == child && g.transform.parent?.gameObject.name == parent);
+			}
 			return World.objects.Find (g => g.name == name && g.activeInHierarchy) ?? World.objects.Find (g => g.name == name);
 		}
 
