@@ -19,6 +19,7 @@ public abstract class Oyun : IDisposable
 		Host.Reset (data);
 		Sahneler.Kaydet ();
 		Console.SetOut (log);
+		Prime31.AdMob.fill = true;
 		foreach (var axis in new [] { "Horizontal", "Vertical", "Mouse X", "Mouse Y" })
 			CFInput.SetAxis (axis, 0);
 	}
